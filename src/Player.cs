@@ -1,0 +1,8 @@
+using System;
+
+namespace PokerTools
+{
+    public class Player
+    {
+    }
+}
