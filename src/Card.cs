@@ -211,6 +211,12 @@ namespace PokerTools
 			else
 				return false;
 		}
+
+		// Sets this card's rank bit in its suit's mask, for HandEval
+		public void AddCardToHand(ref int[] card)
+		{
+			card[(int)cardSuit] |= 1 << (int)cardType;
+		}
 	}
 
     /// <remarks>
