@@ -68,6 +68,95 @@ namespace PokerTools
 		public bool bNoCalc = false;
 		public Player[] players = new Player[frmSplit.maxNumPlayers];
 
+		public frmSplit()
+		{
+			InitializeComponent();
+
+			m_nScreenWidth = Screen.PrimaryScreen.Bounds.Width;
+			m_nScreenHeight = Screen.PrimaryScreen.Bounds.Height;
+			m_ndX = 64;
+			m_ndY = 25;
+
+			valChips = new ComboBox[numChipTypes];
+			totLeft = new Label[numChipTypes];
+			playerTotChips = new NumericUpDown[maxNumPlayers, numChipTypes];
+			playerHere = new CheckBox[maxNumPlayers];
+			totDollars = new Label[maxNumPlayers + 1];
+			totChips = new Label[maxNumPlayers + 1];
+
+			for (int col = 0; col < numChipTypes; col++)
+			{
+				valChips[col] = new ComboBox();
+				SetupComboBox(ref valChips[col], col * m_ndX, 20);
+				pnlTopHeader.Controls.Add(valChips[col]);
+				totLeft[col] = new Label();
+				SetLabel(ref totLeft[col], col * m_ndX, 0, m_ndX, "");
+				pnlLeft.Controls.Add(totLeft[col]);
+			}
+			// Row 0 is the bank, in the header level with the "Bank" label; its checkbox stays hidden.
+			for (int row = 0; row < maxNumPlayers; row++)
+			{
+				Panel pnl = (row == 0) ? pnlTopHeader : pnlValues;
+				int y = (row == 0) ? 52 : (row - 1) * m_ndY;
+				for (int col = 0; col < numChipTypes; col++)
+				{
+					playerTotChips[row, col] = new NumericUpDown();
+					pnl.Controls.Add(playerTotChips[row, col]);
+					SetupNumeric(ref playerTotChips[row, col], col * m_ndX, y, 1);
+				}
+				playerHere[row] = new CheckBox();
+				SetupCheckBox(ref playerHere[row], 0, (row - 1) * m_ndY, row);
+				pnlSideLabels.Controls.Add(playerHere[row]);
+			}
+			// Totals: the bank's in the header, the players' beside their rows, what is left below.
+			for (int row = 0; row <= maxNumPlayers; row++)
+			{
+				Panel pnl = pnlTotals;
+				int y = (row - 1) * m_ndY;
+				if (row == 0)
+				{
+					pnl = pnlHeaderTotals;
+					y = 52;
+				}
+				else if (row == maxNumPlayers)
+				{
+					pnl = pnlLeftTotals;
+					y = 0;
+				}
+				totDollars[row] = new Label();
+				SetLabel(ref totDollars[row], 4, y, 60, "");
+				totChips[row] = new Label();
+				SetLabel(ref totChips[row], 68, y, 56, "");
+				pnl.Controls.AddRange(new Control[] { totDollars[row], totChips[row] });
+			}
+
+			if (m_nScreenWidth <= 300)
+			{
+				// 240x320: the chip columns scroll from x 24 and the player rows from y 80, the
+				// totals stand beyond the last column, the Left row covers the rows below it and
+				// the toolbar goes to the bottom; the title bar takes 26 px of the height.
+				int right = 24 + numChipTypes * m_ndX;
+				SetPanelLoc(ref pnlTopLeft, 0, 0, 24, 80);
+				SetPanelLoc(ref pnlTopHeader, 24, 0, numChipTypes * m_ndX, 80);
+				SetPanelLoc(ref pnlHeaderTotals, right, 0, 128, 80);
+				SetPanelLoc(ref pnlSideLabels, 0, 80, 24, 10 * m_ndY);
+				SetPanelLoc(ref pnlValues, 24, 80, numChipTypes * m_ndX, 10 * m_ndY);
+				SetPanelLoc(ref pnlTotals, right, 80, 128, 10 * m_ndY);
+				SetPanelLoc(ref pnlBottomLeft, 0, 232, 24, 64);
+				SetPanelLoc(ref pnlLeft, 24, 232, numChipTypes * m_ndX, 64);
+				SetPanelLoc(ref pnlLeftTotals, right, 232, 128, 64);
+				toolBar1.Dock = DockStyle.Bottom;
+				toolBar1.BringToFront();
+				ClientSize = new Size(m_nScreenWidth, m_nScreenHeight - 26);
+				StartPosition = FormStartPosition.CenterScreen;
+			}
+			else
+			{
+				hScrollBar1.Visible = false;
+				vScrollBar1.Visible = false;
+			}
+		}
+
 		void SetLabel(ref Label lbl, int x, int y, int w, string text)
 		{
 			lbl.Location = new Point(x, y);
@@ -520,12 +609,12 @@ namespace PokerTools
 			valChips[3].Text = "25";
 			valChips[4].Text = "50";
 			valChips[5].Text = "100";
-			playerTotChips[0, 0].Text = "150";
-			playerTotChips[0, 1].Text = "100";
-			playerTotChips[0, 2].Text = "75";
-			playerTotChips[0, 3].Text = "75";
-			playerTotChips[0, 4].Text = "25";
-			playerTotChips[0, 5].Text = "25";
+			playerTotChips[0, 0].Value = 150;
+			playerTotChips[0, 1].Value = 100;
+			playerTotChips[0, 2].Value = 75;
+			playerTotChips[0, 3].Value = 75;
+			playerTotChips[0, 4].Value = 25;
+			playerTotChips[0, 5].Value = 25;
 
 			string fileName;
 			try
@@ -737,9 +826,8 @@ namespace PokerTools
 					sr.WriteLine();
 					for (int i = 0; i < (frmSplit.maxNumPlayers-1); i++)
 					{
-						// Presence is written from playerHere[i] while the counts come from row
-						// i+1, and LoadFromFile reads it back with the same offset.
-						if (playerHere[i].Checked)
+						// Presence and counts are both row i+1's; row 0, the bank, is on the first line.
+						if (playerHere[i+1].Checked)
 						{
 							sr.Write("+ ");
 						}
@@ -777,7 +865,7 @@ namespace PokerTools
 					for (int i = 0; i < numChipTypes; i++)
 					{
 						valChips[i].Text = words[i*2];
-						playerTotChips[0, i].Text = words[i*2+1];
+						playerTotChips[0, i].Value = N(words[i*2+1]);
 					}
 					for (int i = 0; i < (frmSplit.maxNumPlayers-1); i++)
 					{
@@ -787,15 +875,15 @@ namespace PokerTools
 						// Anything other than "+" marks the player absent.
 						if (words[0] == "+") 
 						{
-							playerHere[i].Checked = true;
+							playerHere[i+1].Checked = true;
 						}
 						else
 						{
-							playerHere[i].Checked = false;
+							playerHere[i+1].Checked = false;
 						}
 						for (int j = 0; j < numChipTypes; j++)
 						{
-							playerTotChips[i+1, j].Text = words[j+1];
+							playerTotChips[i+1, j].Value = N(words[j+1]);
 						}
 					}
 					sr.Close();
