@@ -32,11 +32,10 @@ namespace PokerTools.Tests
             Directory.Delete(directory, true);
         }
 
-        private frmSplit Open()
+        private void Open()
         {
             split = new frmSplit();
             split.Show();
-            return split;
         }
 
         // as a click does: under Mono, setting Checked does not raise CheckStateChanged
