@@ -35,11 +35,11 @@ namespace PokerTools
 
 			Random rng = new Random();
 
-			for (a=0;a<NumDeckSize;a++)
+			for (a=NumDeckSize-1;a>0;a--)
 			{
-				//swap one card randomly
-				b = rng.Next(NumDeckSize);
-				c = rng.Next(NumDeckSize);
+				//swap each card with a random one at or below it
+				b = a;
+				c = rng.Next(a+1);
 				type = allCards[b].cardType;
 				suit = allCards[b].cardSuit;
 				allCards[b].SetRankSuit(allCards[c].cardType,allCards[c].cardSuit);

@@ -54,6 +54,25 @@ namespace PokerTools.Tests
             Assert.AreEqual("$515", total.Text);
         }
 
+        // A fair shuffle leaves about one card in 52 where it was; 52 random swaps left about seven.
+        [Test]
+        public void ShuffleMovesNearlyEveryCard()
+        {
+            CardDeck deck = new CardDeck();
+            int stayed = 0;
+            for (int n = 0; n < 100; n++)
+            {
+                string[] before = new string[52];
+                for (int i = 0; i < 52; i++)
+                    before[i] = deck.allCards[i].cardType + " " + deck.allCards[i].cardSuit;
+                deck.Shuffle();
+                for (int i = 0; i < 52; i++)
+                    if (before[i] == deck.allCards[i].cardType + " " + deck.allCards[i].cardSuit)
+                        stayed++;
+            }
+            Assert.Less(stayed, 300);
+        }
+
         // Each category is scored by HandRanksTests; these are the ranks within one.
         [Test]
         public void RanksDecideWithinACategory()
