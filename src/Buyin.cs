@@ -226,8 +226,18 @@ namespace PokerTools
             }
 
             // get the total value of chips and the total number of chips
-            double totalValue = D(tTotalDollars.Text);
-            int totalCount = N(nTotalChips.Text);
+            double totalValue;
+            int totalCount;
+            try
+            {
+                totalValue = D(tTotalDollars.Text);
+                totalCount = N(nTotalChips.Text);
+            }
+            catch (FormatException)
+            {
+                MessageBox.Show("The amount and the chip count must be numbers.", "Buyin");
+                return;
+            }
 
             ChipCounter cc = new ChipCounter();
             System.Collections.ArrayList sets = cc.makeChipSets(counts, values, totalCount, totalValue);
@@ -255,11 +265,11 @@ namespace PokerTools
 
         private void btnApply_Click(object sender, EventArgs e)
         {
-            fSplit.bNoCalc = true;
             int playerNum = System.Convert.ToInt16(nPlayerNumber.Value);
             ListViewItem lvi = chipGrid.FocusedItem;
             if (lvi != null)
             {
+                fSplit.bNoCalc = true;
                 for (int i = 0; i < 6; i++)
                 {
                     fSplit.playerTotChips[playerNum, i].Value += System.Convert.ToInt16(lvi.SubItems[i].Text);

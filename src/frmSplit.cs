@@ -667,7 +667,6 @@ namespace PokerTools
 
 		private void btnEvenMoney_Click(object sender, System.EventArgs e)
 		{
-			int players = GetNumPlayers();
 			int row, i, j, col, indx;
 			int trys = 0;
 			double bal, dVal;
@@ -676,11 +675,11 @@ namespace PokerTools
 
 			dVal = D(valChips[0].Text);
 
-			// Counts how many of the first players differ from the even money target by comparing
+			// Counts how many checked players differ from the even money target by comparing
 			// display strings.
-			for (row = 0; row < players; row++)
+			for (row = 0; row < frmSplit.maxNumPlayers - 1; row++)
 			{
-				if (totDollars[row + 1].Text != lblEvenMoney.Text)
+				if (playerHere[row + 1].Checked && totDollars[row + 1].Text != lblEvenMoney.Text)
 				{
 					evenMoneyPlayers++;
 				}
@@ -689,9 +688,10 @@ namespace PokerTools
 			// per unmatched player is below the smallest chip value.
 			while ((evenMoneyPlayers > 0) && (trys < 200) && ((D(totDollars[frmSplit.maxNumPlayers].Text)/evenMoneyPlayers) >= dVal))
 			{
-				for (row = 0; row < players; row++)
+				for (row = 0; row < frmSplit.maxNumPlayers - 1; row++)
 				{
 					i = row + 1;
+					if (!playerHere[i].Checked) continue;
 					EvenMoney = D(lblEvenMoney.Text);
 					bal = EvenMoney - D(totDollars[i].Text);
 					if (bal > 0)
@@ -851,7 +851,7 @@ namespace PokerTools
 			// adds an empty final word, which the fixed indexes ignore.
 			string delimiters = " ,:";
 			char[] delimiter = delimiters.ToCharArray();
-			System.IO.StreamReader sr;
+			System.IO.StreamReader sr = null;
 			string data;
 			string[] words = null;
 
@@ -891,8 +891,16 @@ namespace PokerTools
 					calcAll();
 				}
 			}
+			catch (System.IO.FileNotFoundException)
+			{
+				// No such file, as when there is no default.dat: the table stays as it is.
+			}
 			catch
 			{
+				// A short line or a bad number: keep what was read, let edits recalculate and say so.
+				if (sr != null) sr.Close();
+				bNoCalc = false;
+				MessageBox.Show("Could not read all of " + sFile, "Open");
 			}
 		}
 		
@@ -939,6 +947,7 @@ namespace PokerTools
 				Buyin buyin = new Buyin();
 				buyin.fSplit = this;
 				buyin.ShowDialog();
+				buyin.Dispose();
 				return;
 			}
 			else if(e.Button.Equals(tbOpen))

@@ -142,10 +142,31 @@ namespace PokerTools.Tests
             {
                 Assert.AreEqual("$1756", split.totDollars[i].Text, "player " + i);
             }
+
+            // with slot 1 out and slot 5 in, slot 1 gets nothing and player 5 is balanced too
+            split.playerHere[1].CheckState = CheckState.Unchecked;
+            split.playerHere[5].CheckState = CheckState.Checked;
+            ClickTool("tbEvenSplit");
+            AssertRow(1, "$0", 0, 0, 0, 0, 0, 0);
+            for (int i = 2; i <= 5; i++)
+            {
+                Assert.AreEqual("$1756", split.totDollars[i].Text, "player " + i);
+            }
+        }
+
+        private Form message;
+
+        private void Remember(Form dialog)
+        {
+            message = dialog;
         }
 
         private void BuyFiftyChipsForPlayerFive(Form dialog)
         {
+            // an amount that is no number is refused with a message, not a crash
+            ((TextBox)FormDriver.Field(dialog, "tTotalDollars")).Text = "abc";
+            FormDriver.WithDialog(dialog, "btnCalc_Click", new object[] { null, EventArgs.Empty }, new FormDriver.DialogCheck(Remember));
+            Assert.AreEqual("Buyin", message.Text);
             ((NumericUpDown)FormDriver.Field(dialog, "nPlayerNumber")).Value = 5;
             ((TextBox)FormDriver.Field(dialog, "tTotalDollars")).Text = "500";
             ((NumericUpDown)FormDriver.Field(dialog, "nTotalChips")).Value = 50;
@@ -202,6 +223,19 @@ namespace PokerTools.Tests
             Assert.IsTrue(split.playerHere[10].Checked);
             Assert.IsFalse(split.playerHere[1].Checked);
             AssertRow(10, "$300", 0, 0, 0, 0, 0, 3);
+        }
+
+        [Test]
+        public void OpenOfAShortFileSaysSoAndEditsStillRecalculate()
+        {
+            fileName = Path.Combine(directory, "short.dat");
+            File.WriteAllText(fileName, "1 200 5 100 10 100 25 50 50 20 100 10 \n+ 5 5 \n");
+            Open();
+            FormDriver.WithDialog(split, "LoadFromFile", new object[] { fileName }, new FormDriver.DialogCheck(Remember));
+            Assert.AreEqual("Open", message.Text);
+            split.playerTotChips[1, 0].Value = 6;
+            AssertRow(0, "$4950", 200, 100, 100, 50, 20, 10);
+            AssertRow(1, "$31", 6, 5, 0, 0, 0, 0);
         }
 
         [Test, Category("Compact")]
