@@ -153,6 +153,9 @@ namespace PokerTools
                     drawingSurface.DrawString("HOLD",fFont,drawBrush,x,yPos+h);
                 else
                     drawingSurface.DrawString("     ",fFont,drawBrush,x,yPos+h);
+                fFont.Dispose();
+                drawBrush.Dispose();
+                attributes.Dispose();
         }
 
         // Draws the card at the card's current location
@@ -199,6 +202,9 @@ namespace PokerTools
                 drawingSurface.DrawString("HOLD", fFont, drawBrush, x, yPos + h);
             else
                 drawingSurface.DrawString("    ", fFont, drawBrush, x, yPos + h);
+            fFont.Dispose();
+            drawBrush.Dispose();
+            attributes.Dispose();
         }
 
 		public bool InBounds(int x,int y)

@@ -67,6 +67,8 @@ namespace PokerTools
             {
                 cards[i].DrawSmallCard(e.Graphics);
             }
+            fFont.Dispose();
+            drawBrush.Dispose();
         }
     }
 }

@@ -60,11 +60,13 @@ public class PokerTools : Form {
 private void btnHandRanks_Click(object sender, System.EventArgs e) {
     HandRanks dlg = new HandRanks();
     dlg.ShowDialog();
+    dlg.Dispose();
 }
 
 private void btnChipSplitter_Click(object sender, System.EventArgs e) {
    frmSplit dlg = new frmSplit();
    dlg.ShowDialog();
+   dlg.Dispose();
 }
 
 private void btnVideoPoker_Click(object sender, System.EventArgs e) {
@@ -73,6 +75,7 @@ private void btnVideoPoker_Click(object sender, System.EventArgs e) {
     // "Draw" when the table opens.
     table.DealCards();
     table.ShowDialog();
+    table.Dispose();
   }
  }
 }

@@ -38,6 +38,7 @@ namespace PokerTools {
   
 
   protected override void Dispose( bool disposing ) {
+   if(disposing) timer1.Dispose();
    base.Dispose( disposing );
   }
 
