@@ -533,9 +533,9 @@ namespace PokerTools
 			double money = 0;
 			int chips = 0;
 
-			for (int row = 0; row < numChipTypes; row++)
+			for (int col = 0; col < numChipTypes; col++)
 			{
-				CalcLeftChips(row);
+				CalcLeftChips(col);
 			}
 			for (int col = 0; col < numChipTypes; col++)
 			{
@@ -551,9 +551,9 @@ namespace PokerTools
 			// recalculation.
 			if (bNoCalc) return;
 			calcLeft();
-			for (int col = 0; col < frmSplit.maxNumPlayers; col++)
+			for (int row = 0; row < frmSplit.maxNumPlayers; row++)
 			{
-				CalcPlayerTotals(col);
+				CalcPlayerTotals(row);
 			}
 			int num = GetNumPlayers();
 			if (num > 0)
