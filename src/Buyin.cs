@@ -253,7 +253,7 @@ namespace PokerTools
                 int[] set = (int[])e1.Current;
 
                 for (int i = 0; i < set.Length; i++)
-                    row[i] = (set[i]).ToString();
+                    row[i] = set[i].ToString();
                 ListViewItem lvi = new ListViewItem(row);
                 chipGrid.Items.Add(lvi);
                 totalSets++;

@@ -494,7 +494,7 @@ namespace PokerTools
 			{
 				// Each player's money is the chip value times that player's count for every
 				// colour, e.g. 3 reds at 5 plus 2 whites at 1 gives $17.
-				money += Convert.ToDouble(D(valChips[i].Text)*D(playerTotChips[row, i].Text));
+				money += D(valChips[i].Text)*D(playerTotChips[row, i].Text);
 				chips += Convert.ToInt32(playerTotChips[row, i].Value);
 			}
 			totDollars[row].Text = "$"+S(money);
@@ -558,9 +558,8 @@ namespace PokerTools
 			int num = GetNumPlayers();
 			if (num > 0)
 			{
-				// The integer division already truncates, so Floor only converts the type; e.g.
-				// 450 bank chips over 4 players gives 112.
-				lblEvenChips.Text = S(Math.Floor((double)(N(totChips[0].Text)/num)));
+				// The integer division truncates, e.g. 450 bank chips over 4 players gives 112.
+				lblEvenChips.Text = S(N(totChips[0].Text)/num);
 				double u = D(totDollars[0].Text)/num;
 				double v = D(valChips[0].Text);
 				// Rounds each player's share down to a multiple of the first chip's value, e.g.
@@ -725,7 +724,7 @@ namespace PokerTools
 						indx = -1;
 						// When over, takes back the highest chip worth no more than the excess,
 						// searching from the top colour down.
-						for (col = (numChipTypes)-1; col >= 0; col--)
+						for (col = numChipTypes-1; col >= 0; col--)
 						{
 							if (playerTotChips[i, col].Value > 0)
 							{
@@ -796,7 +795,6 @@ namespace PokerTools
 			pnlSideLabels.Top = 80 - (vScrollBar1.Value * 25);
 			pnlValues.Top = pnlSideLabels.Top;
 			pnlTotals.Top = pnlSideLabels.Top;
-			return;
 		}
 		void SaveData(string sFile)
 		{
