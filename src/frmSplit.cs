@@ -785,14 +785,14 @@ namespace PokerTools
 
 		private void hScrollBar1_ValueChanged(object sender, System.EventArgs e)
 		{
-			pnlTopHeader.Left = 8 + 16 - (hScrollBar1.Value * m_ndX);
+			pnlTopHeader.Left = 24 - (hScrollBar1.Value * m_ndX);
 			pnlValues.Left = pnlTopHeader.Left;
 			pnlLeft.Left = pnlTopHeader.Left;
 		}
 
 		private void vScrollBar1_ValueChanged(object sender, System.EventArgs e)
 		{
-			pnlSideLabels.Top = 80 - (vScrollBar1.Value * 25);
+			pnlSideLabels.Top = 80 - (vScrollBar1.Value * m_ndY);
 			pnlValues.Top = pnlSideLabels.Top;
 			pnlTotals.Top = pnlSideLabels.Top;
 		}
