@@ -28,7 +28,6 @@ namespace PokerTools
 		public void Shuffle()
 		{
 			int a;
-			int b;
 			int c;
 			Card.CardType type;
 			Card.CardSuits suit;
@@ -38,11 +37,10 @@ namespace PokerTools
 			for (a=NumDeckSize-1;a>0;a--)
 			{
 				//swap each card with a random one at or below it
-				b = a;
 				c = rng.Next(a+1);
-				type = allCards[b].cardType;
-				suit = allCards[b].cardSuit;
-				allCards[b].SetRankSuit(allCards[c].cardType,allCards[c].cardSuit);
+				type = allCards[a].cardType;
+				suit = allCards[a].cardSuit;
+				allCards[a].SetRankSuit(allCards[c].cardType,allCards[c].cardSuit);
 				allCards[c].SetRankSuit(type,suit);
 			}
 
@@ -55,8 +53,7 @@ namespace PokerTools
 		public Card DealCard()
 		{
 			numCardsUsed++;
-			Card c = allCards[NumDeckSize-numCardsUsed];
-			return c;
+			return allCards[NumDeckSize-numCardsUsed];
 		}
 	}
 }
