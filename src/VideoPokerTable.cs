@@ -181,7 +181,7 @@ namespace PokerTools {
    mWidth = (sp-5);
    // Height keeps a 1.36 aspect ratio to the width, which is the column spacing minus a 5-pixel
    // gap.
-   mHeight = (int)(((sp-5)*1.36));
+   mHeight = (int)(mWidth*1.36);
    c.cardSize.Width = mWidth;
    c.cardSize.Height = mHeight;
    c.xPos = x +nPos*sp;
